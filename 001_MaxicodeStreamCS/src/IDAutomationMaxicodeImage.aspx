@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="MaxicodeStreamCS.IDAutomationMaxicodeImage" %><%@ Register TagPrefix="id" Namespace="IDAutomation.MaxicodeServerControl" Assembly="BackEnd" %><id:Maxicode id="Maxicode1" runat="server" />

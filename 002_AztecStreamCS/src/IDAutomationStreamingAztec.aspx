@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="AztecStreamCS.IDAutomationStreamingAztec" %><%@ Register TagPrefix="id" Namespace="IDAutomation.AztecServerControl" Assembly="BackEnd" %><id:AztecBarcode id="AztecBarcode1" runat="server" />

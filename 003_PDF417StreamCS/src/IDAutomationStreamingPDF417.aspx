@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="PDF417StreamCS.IDAutomationStreamingPDF417" %><%@ Register TagPrefix="id" Namespace="IDAutomation.PDF417ServerControl" Assembly="BackEnd" %><id:PDF417Barcode id="PDF417Barcode1" runat="server" />
