@@ -72,11 +72,10 @@ namespace IDAutomation.PDF417ServerControl
 			// message, so with the rows set and the columns left to it, the columns grow until
 			// the message fits.
 			int columns = PDFColumns > 0 ? PDFColumns : 1;
-			int rows = PDFRows > 0 ? PDFRows : 3;
 			BitMatrix matrix = null;
 			while( matrix == null )
 			{
-				hints[EncodeHintType.PDF417_DIMENSIONS] = new Dimensions(columns, PDFColumns > 0 || PDFRows > 0 ? columns : 30, rows, PDFRows > 0 ? rows : 90);
+				hints[EncodeHintType.PDF417_DIMENSIONS] = PDFRows > 0 ? new Dimensions(columns, columns, PDFRows, PDFRows) : new Dimensions(columns, PDFColumns > 0 ? columns : 30, 3, 90);
 				try
 				{
 					matrix = new PDF417Writer().encode(message, BarcodeFormat.PDF_417, 0, 0, hints);
