@@ -141,25 +141,21 @@ namespace Stubs
 
 		public string XDimensionCM
 		{
-			get { return (xDimensionInches * 2.54).ToString(CultureInfo.InvariantCulture); }
 			set { xDimensionInches = double.Parse(value, CultureInfo.InvariantCulture) / 2.54; }
 		}
 
 		public string XDimensionMILS
 		{
-			get { return (xDimensionInches * 1000).ToString(CultureInfo.InvariantCulture); }
 			set { xDimensionInches = double.Parse(value, CultureInfo.InvariantCulture) / 1000; }
 		}
 
 		public string LeftMarginCM
 		{
-			get { return (leftMarginInches * 2.54).ToString(CultureInfo.InvariantCulture); }
 			set { leftMarginInches = double.Parse(value, CultureInfo.InvariantCulture) / 2.54; }
 		}
 
 		public string TopMarginCM
 		{
-			get { return (topMarginInches * 2.54).ToString(CultureInfo.InvariantCulture); }
 			set { topMarginInches = double.Parse(value, CultureInfo.InvariantCulture) / 2.54; }
 		}
 
