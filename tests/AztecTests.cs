@@ -77,16 +77,8 @@ namespace Tests
 		[Fact]
 		public void FormatRotationColourAndTildeKeys()
 		{
-			Assert.Equal("image/jpeg", server.Get(Page + "FORMAT=jpeg").ContentType);
-			Assert.Equal("image/gif", server.Get(Page + "FORMAT=gif&I=jpeg").ContentType);
-			Response bmp = server.Get(Page + "I=1bmp&BC=Blue&BGC=Yellow&CA=Caption");
-			Assert.Equal("image/bmp", bmp.ContentType);
-			Assert.Equal(bmp.Body.Length, System.BitConverter.ToInt32(bmp.Body, 2));
-			Images.AssertBlueOnYellow(bmp.Image);
-			Bitmap turned = server.Get(Page + "CA=Caption&Rotate=90").Image;
-			Bitmap normal = server.Get(Page + "CA=Caption").Image;
-			Assert.Equal(normal.Width, turned.Height);
-			Assert.Equal(normal.Height, turned.Width);
+			Images.AssertFormatKeys(server, Page + "CA=Caption");
+			Images.AssertQuarterTurn(server.Get(Page + "CA=Caption").Image, server.Get(Page + "CA=Caption&Rotate=90").Image);
 			Assert.Equal("A\u001DB", server.Get(Page + "PT=Y&D=A~d029B&X=0.1").Read(BarcodeFormat.AZTEC).Text);
 		}
 	}

@@ -21,6 +21,29 @@ namespace Tests
 			Assert.Equal(0x3B, response.Body[response.Body.Length - 1]);
 		}
 
+		/// <summary>
+		/// FORMAT=jpeg gives JPEG, FORMAT wins over I, and I=1bmp gives one whole BMP in just the
+		/// two colours asked for.
+		/// </summary>
+		public static void AssertFormatKeys(Server server, string page)
+		{
+			Assert.Equal("image/jpeg", server.Get(page + "&FORMAT=jpeg").ContentType);
+			Assert.Equal("image/gif", server.Get(page + "&FORMAT=gif&I=jpeg").ContentType);
+			Response bmp = server.Get(page + "&I=1bmp&BC=Blue&BGC=Yellow");
+			Assert.Equal("image/bmp", bmp.ContentType);
+			Assert.Equal(bmp.Body.Length, BitConverter.ToInt32(bmp.Body, 2));
+			AssertBlueOnYellow(bmp.Image);
+		}
+
+		/// <summary>
+		/// The turned image is the normal one a quarter turn round: width and height swapped.
+		/// </summary>
+		public static void AssertQuarterTurn(Bitmap normal, Bitmap turned)
+		{
+			Assert.Equal(normal.Width, turned.Height);
+			Assert.Equal(normal.Height, turned.Width);
+		}
+
 		public static HashSet<Color> Colours(Bitmap image)
 		{
 			HashSet<Color> colours = new HashSet<Color>();

@@ -44,8 +44,7 @@ namespace Tests
 		{
 			Bitmap normal = server.Get(Page + "D=Size&IR=300").Image;
 			Bitmap turned = server.Get(Page + "D=Size&IR=300&O=90").Image;
-			Assert.Equal(normal.Width, turned.Height);
-			Assert.Equal(normal.Height, turned.Width);
+			Images.AssertQuarterTurn(normal, turned);
 			Assert.InRange(server.Get(Page + "D=Size&IR=600").Image.Width, 2 * normal.Width - 30, 2 * normal.Width + 30);
 			Assert.Equal(server.Get(Page + "D=Size").Image.Size, server.Get(Page + "D=Size&IR=abc").Image.Size);
 			Images.AssertBlueOnYellow(server.Get(Page + "D=Colours&BC=Blue&BGC=Yellow").Image);
@@ -54,12 +53,7 @@ namespace Tests
 		[Fact]
 		public void FormatKeys()
 		{
-			Assert.Equal("image/jpeg", server.Get(Page + "FORMAT=jpeg").ContentType);
-			Assert.Equal("image/gif", server.Get(Page + "FORMAT=gif&I=jpeg").ContentType);
-			Response bmp = server.Get(Page + "I=1bmp&BC=Blue");
-			Assert.Equal("image/bmp", bmp.ContentType);
-			Assert.Equal(bmp.Body.Length, BitConverter.ToInt32(bmp.Body, 2));
-			Assert.Equal(2, Images.Colours(bmp.Image).Count);
+			Images.AssertFormatKeys(server, Page + "D=Formats");
 		}
 
 		[Fact]

@@ -55,16 +55,8 @@ namespace Tests
 		[Fact]
 		public void FormatRotationColourAndTildeKeys()
 		{
-			Assert.Equal("image/jpeg", server.Get(Page + "FORMAT=jpeg").ContentType);
-			Assert.Equal("image/gif", server.Get(Page + "FORMAT=gif&I=jpeg").ContentType);
-			Response bmp = server.Get(Page + "I=1bmp&BC=Blue&BGC=Yellow");
-			Assert.Equal("image/bmp", bmp.ContentType);
-			Assert.Equal(bmp.Body.Length, System.BitConverter.ToInt32(bmp.Body, 2));
-			Images.AssertBlueOnYellow(bmp.Image);
-			Bitmap turned = server.Get(Page + "O=270").Image;
-			Bitmap normal = server.Get(Page).Image;
-			Assert.Equal(normal.Width, turned.Height);
-			Assert.Equal(normal.Height, turned.Width);
+			Images.AssertFormatKeys(server, Page + "D=Formats");
+			Images.AssertQuarterTurn(server.Get(Page).Image, server.Get(Page + "O=270").Image);
 			Assert.Equal("A\u001DB", server.Get(Page + "PT=Y&D=A~d029B&MODE=binary").Read(BarcodeFormat.PDF_417).Text);
 		}
 	}
