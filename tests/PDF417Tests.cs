@@ -37,6 +37,9 @@ namespace Tests
 			Assert.Equal(3, macro.SegmentIndex);
 			Assert.Equal("012", macro.FileId);
 			Assert.True(macro.IsLastSegment);
+			PDF417ResultMetadata unchanged = (PDF417ResultMetadata)server.Get(Page + "D=Macro&MAE=T&MAF=x&MAS=").Read(BarcodeFormat.PDF_417).ResultMetadata[ResultMetadataType.PDF417_EXTRA_METADATA];
+			Assert.Equal("000", unchanged.FileId);
+			Assert.Equal(0, unchanged.SegmentIndex);
 		}
 
 		[Fact]

@@ -168,18 +168,26 @@ namespace PDF417StreamCS
 		}
 
 		   // Convert.ToInt32(null) returns 0, so a missing "MAF" sets file ID 0. Numbers outside
-		   // 0..899 leave the ID unchanged.
+		   // 0..899, and text that is no number, leave the ID unchanged.
 		   String maf_value = Request.Params.Get("MAF");
+		   try
+		   {
 		   if (Convert.ToInt32 (maf_value) >= 0 && Convert.ToInt32 (maf_value) <= 899)
 		   {
 		   PDF417Barcode1.MacroPDFFileID = Convert.ToInt32(maf_value);
 		   }
+		   }
+		   catch {}
 		   String mas_value = Request.Params.Get("MAS");
 		   // The segment index has the same rule with the range 0..99999. A missing "MAS" sets 0.
+		   try
+		   {
 		   if (Convert.ToInt32 (mas_value) >= 0 && Convert.ToInt32 (mas_value) <= 99999)
 		   {
 		   PDF417Barcode1.MacroPDFSegmentIndex = Convert.ToInt32(mas_value);
 		   }
+		   }
+		   catch {}
 
 		// Like "MAE", an absent or unrecognised value always sets false.
 		if (Request.Params.Get("MAL") == "True" ||  Request.Params.Get("MAL") == "true" || Request.Params.Get("MAL") == "T" || Request.Params.Get("MAL") == "t")
