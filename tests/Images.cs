@@ -22,8 +22,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// FORMAT=jpeg gives JPEG, FORMAT wins over I, and I=1bmp gives one whole BMP in just the
-		/// two colours asked for.
+		/// FORMAT=jpeg gives JPEG, FORMAT wins over I, and I=1bmp gives one whole one-bit BMP in just
+		/// the two colours asked for.
 		/// </summary>
 		public static void AssertFormatKeys(Server server, string page)
 		{
@@ -32,6 +32,7 @@ namespace Tests
 			Response bmp = server.Get(page + "&I=1bmp&BC=Blue&BGC=Yellow");
 			Assert.Equal("image/bmp", bmp.ContentType);
 			Assert.Equal(bmp.Body.Length, BitConverter.ToInt32(bmp.Body, 2));
+			Assert.Equal(1, BitConverter.ToInt16(bmp.Body, 28));
 			AssertBlueOnYellow(bmp.Image);
 		}
 

@@ -268,15 +268,17 @@ namespace MaxicodeStreamCS
 					}
 					else if( format.Equals("1bmp") || format.Equals("1BMP") )
 					{
-						// Must be set before the bitmap is fetched so that the copied image is the
+						// Must be set before the bitmap is fetched so that the streamed image is the
 						// one-bit one. The whole BMP is built in memory first and then copied to
 						// the response.
 						Maxicode1.OneBitPerPixelImage = true;
 						MemoryStream ms = new MemoryStream();
 						Response.ContentType = "image/bmp";
-						Bitmap img = new Bitmap(Maxicode1.GetBitmapImageForBinaryStream());
+						Bitmap img = (Bitmap) Maxicode1.GetBitmapImageForBinaryStream();
 						img.Save(ms,ImageFormat.Bmp);
 						ms.WriteTo(Response.OutputStream);
+						img.Dispose();
+						ms.Dispose();
 					}
 					else
 					{
@@ -312,9 +314,11 @@ namespace MaxicodeStreamCS
 						Maxicode1.OneBitPerPixelImage = true;
 						MemoryStream ms = new MemoryStream();
 						Response.ContentType = "image/bmp";
-						Bitmap img = new Bitmap(Maxicode1.GetBitmapImageForBinaryStream());
+						Bitmap img = (Bitmap) Maxicode1.GetBitmapImageForBinaryStream();
 						img.Save(ms,ImageFormat.Bmp);
 						ms.WriteTo(Response.OutputStream);
+						img.Dispose();
+						ms.Dispose();
 					}
 					else
 					{

@@ -411,10 +411,12 @@ namespace AztecStreamCS
 				{
 					AztecBarcode1.OneBitPerPixelImage = true;
 					MemoryStream m = new MemoryStream ();
-					Bitmap linearBitmap = new Bitmap((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ()));
+					Bitmap linearBitmap = (Bitmap)(AztecBarcode1.GetBitmapImageForBinaryStream ());
 					this.Response.ContentType = "image/bmp";
 					((System.Drawing.Image)linearBitmap).Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
 					m.WriteTo (this.Response.OutputStream);
+					linearBitmap.Dispose ();
+					m.Dispose ();
 				}
 				else
 				{
@@ -448,10 +450,12 @@ namespace AztecStreamCS
 				{
 					AztecBarcode1.OneBitPerPixelImage = true;
 					MemoryStream m = new MemoryStream ();
-					Bitmap linearBitmap = new Bitmap((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ()));
+					Bitmap linearBitmap = (Bitmap)(AztecBarcode1.GetBitmapImageForBinaryStream ());
 					this.Response.ContentType = "image/bmp";
 					((System.Drawing.Image)linearBitmap).Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
 					m.WriteTo (this.Response.OutputStream);
+					linearBitmap.Dispose ();
+					m.Dispose ();
 				}
 				else
 				{

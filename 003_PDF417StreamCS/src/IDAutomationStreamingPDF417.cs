@@ -296,10 +296,12 @@ namespace PDF417StreamCS
 					// The BMP is encoded into a memory buffer and then copied to the response. The
 					// other formats save straight to the output stream.
 					MemoryStream ms = new MemoryStream();
-					Bitmap bm = new Bitmap((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream());
+					Bitmap bm = (Bitmap) PDF417Barcode1.GetBitmapImageForBinaryStream();
 					Response.ContentType = "image/bmp";
 					bm.Save(ms, ImageFormat.Bmp);
 					ms.WriteTo(Response.OutputStream);
+					bm.Dispose();
+					ms.Dispose();
 				   }
 				   else
 				   {
@@ -329,10 +331,12 @@ namespace PDF417StreamCS
 			   {
 				PDF417Barcode1.OneBitPerPixelImage = true;
 				MemoryStream ms = new MemoryStream();
-				Bitmap bm = new Bitmap((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream());
+				Bitmap bm = (Bitmap) PDF417Barcode1.GetBitmapImageForBinaryStream();
 				Response.ContentType = "image/bmp";
 				bm.Save(ms, ImageFormat.Bmp);
 				ms.WriteTo(Response.OutputStream);
+				bm.Dispose();
+				ms.Dispose();
 			   }
 			   else
 			   {
