@@ -264,7 +264,7 @@ namespace MaxicodeStreamCS
 						jpegParm = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality,((Byte)100));
 						jpegParms.Param[0] = jpegParm;
 						Response.ContentType = "image/jpeg";
-						Maxicode1.GetBitmapImageForBinaryStream().Save( Response.OutputStream, ImageFormat.Jpeg);
+						Maxicode1.GetBitmapImageForBinaryStream().Save( Response.OutputStream, jpegCodec, jpegParms);
 					}
 					else if( format.Equals("1bmp") || format.Equals("1BMP") )
 					{
@@ -307,7 +307,7 @@ namespace MaxicodeStreamCS
 						jpegParm = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality,((Byte)100));
 						jpegParms.Param[0] = jpegParm;
 						Response.ContentType = "image/jpeg";
-                        Maxicode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, ImageFormat.Jpeg);
+                        Maxicode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, jpegCodec, jpegParms);
 					}
 					else if( format.Equals("1bmp") || format.Equals("1BMP") )
 					{

@@ -405,7 +405,7 @@ namespace AztecStreamCS
 					myEncoderParameters.Param[0] = myEncoderParameter;
 					
 					this.Response.ContentType = "image/jpeg";
-					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ())).Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ())).Save (this.Response.OutputStream, myEncoders[1], myEncoderParameters);
 				}
 				else if (format.Equals ("1bmp") || format.Equals ("1BMP"))
 				{
@@ -444,7 +444,7 @@ namespace AztecStreamCS
 					myEncoderParameters.Param[0] = myEncoderParameter;
 					
 					this.Response.ContentType = "image/jpeg";
-					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ())).Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ())).Save (this.Response.OutputStream, myEncoders[1], myEncoderParameters);
 				}
 				else if (format.Equals ("1bmp") || format.Equals ("1BMP"))
 				{
