@@ -274,7 +274,7 @@ namespace MaxicodeStreamCS
 						Maxicode1.OneBitPerPixelImage = true;
 						MemoryStream ms = new MemoryStream();
 						Response.ContentType = "image/bmp";
-						Bitmap img = (Bitmap) Maxicode1.GetBitmapImageForBinaryStream();
+						Bitmap img = Maxicode1.GetBitmapImageForBinaryStream();
 						img.Save(ms,ImageFormat.Bmp);
 						ms.WriteTo(Response.OutputStream);
 						img.Dispose();
@@ -314,7 +314,7 @@ namespace MaxicodeStreamCS
 						Maxicode1.OneBitPerPixelImage = true;
 						MemoryStream ms = new MemoryStream();
 						Response.ContentType = "image/bmp";
-						Bitmap img = (Bitmap) Maxicode1.GetBitmapImageForBinaryStream();
+						Bitmap img = Maxicode1.GetBitmapImageForBinaryStream();
 						img.Save(ms,ImageFormat.Bmp);
 						ms.WriteTo(Response.OutputStream);
 						img.Dispose();

@@ -405,15 +405,15 @@ namespace AztecStreamCS
 					myEncoderParameters.Param[0] = myEncoderParameter;
 					
 					this.Response.ContentType = "image/jpeg";
-					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ())).Save (this.Response.OutputStream, myEncoders[1], myEncoderParameters);
+					AztecBarcode1.GetBitmapImageForBinaryStream ().Save (this.Response.OutputStream, myEncoders[1], myEncoderParameters);
 				}
 				else if (format.Equals ("1bmp") || format.Equals ("1BMP"))
 				{
 					AztecBarcode1.OneBitPerPixelImage = true;
 					MemoryStream m = new MemoryStream ();
-					Bitmap linearBitmap = (Bitmap)(AztecBarcode1.GetBitmapImageForBinaryStream ());
+					Bitmap linearBitmap = AztecBarcode1.GetBitmapImageForBinaryStream ();
 					this.Response.ContentType = "image/bmp";
-					((System.Drawing.Image)linearBitmap).Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
+					linearBitmap.Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
 					m.WriteTo (this.Response.OutputStream);
 					linearBitmap.Dispose ();
 					m.Dispose ();
@@ -423,7 +423,7 @@ namespace AztecStreamCS
 					AztecBarcode1.OneBitPerPixelImage = false;
 					
 					this.Response.ContentType = "image/gif";
-					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream())).Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
+					AztecBarcode1.GetBitmapImageForBinaryStream().Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
 				}
 			}
 			else if ( this.Request.Params.Get ("I")!= "" && this.Request.Params.Get ("I") != null)
@@ -444,15 +444,15 @@ namespace AztecStreamCS
 					myEncoderParameters.Param[0] = myEncoderParameter;
 					
 					this.Response.ContentType = "image/jpeg";
-					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream ())).Save (this.Response.OutputStream, myEncoders[1], myEncoderParameters);
+					AztecBarcode1.GetBitmapImageForBinaryStream ().Save (this.Response.OutputStream, myEncoders[1], myEncoderParameters);
 				}
 				else if (format.Equals ("1bmp") || format.Equals ("1BMP"))
 				{
 					AztecBarcode1.OneBitPerPixelImage = true;
 					MemoryStream m = new MemoryStream ();
-					Bitmap linearBitmap = (Bitmap)(AztecBarcode1.GetBitmapImageForBinaryStream ());
+					Bitmap linearBitmap = AztecBarcode1.GetBitmapImageForBinaryStream ();
 					this.Response.ContentType = "image/bmp";
-					((System.Drawing.Image)linearBitmap).Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
+					linearBitmap.Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
 					m.WriteTo (this.Response.OutputStream);
 					linearBitmap.Dispose ();
 					m.Dispose ();
@@ -462,7 +462,7 @@ namespace AztecStreamCS
 					AztecBarcode1.OneBitPerPixelImage = false;
 					
 					this.Response.ContentType = "image/gif";
-					((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream())).Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
+					AztecBarcode1.GetBitmapImageForBinaryStream().Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
 				}
 			}
 			else
@@ -470,7 +470,7 @@ namespace AztecStreamCS
 				AztecBarcode1.OneBitPerPixelImage = false;
 				
 				this.Response.ContentType = "image/gif";
-				((System.Drawing.Image)(AztecBarcode1.GetBitmapImageForBinaryStream())).Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
+				AztecBarcode1.GetBitmapImageForBinaryStream().Save (this.Response.OutputStream, System.Drawing.Imaging.ImageFormat.Gif);
 			}
 			#endregion
 		}

@@ -288,7 +288,7 @@ namespace PDF417StreamCS
 			            PDF417Barcode1.OneBitPerPixelImage = false;
 
 						Response.ContentType = "image/jpeg";
-						((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream()).Save(Response.OutputStream, ImageFormat.Jpeg);
+						PDF417Barcode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, ImageFormat.Jpeg);
 				   }
 				   else if (imageFormat.Equals ("1bmp") || imageFormat.Equals ("1BMP"))
 				   {
@@ -296,7 +296,7 @@ namespace PDF417StreamCS
 					// The BMP is encoded into a memory buffer and then copied to the response. The
 					// other formats save straight to the output stream.
 					MemoryStream ms = new MemoryStream();
-					Bitmap bm = (Bitmap) PDF417Barcode1.GetBitmapImageForBinaryStream();
+					Bitmap bm = PDF417Barcode1.GetBitmapImageForBinaryStream();
 					Response.ContentType = "image/bmp";
 					bm.Save(ms, ImageFormat.Bmp);
 					ms.WriteTo(Response.OutputStream);
@@ -307,7 +307,7 @@ namespace PDF417StreamCS
 				   {
 					PDF417Barcode1.OneBitPerPixelImage = false;
 					Response.ContentType = "image/gif";
-					((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream()).Save(Response.OutputStream, ImageFormat.Gif);
+					PDF417Barcode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, ImageFormat.Gif);
 				   }
 				   // Without this return, the "I" branch or the GIF default would write another
 				   // image after this one.
@@ -325,13 +325,13 @@ namespace PDF417StreamCS
 			            PDF417Barcode1.OneBitPerPixelImage = false;
 
 						Response.ContentType = "image/jpeg";
-						((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream()).Save(Response.OutputStream, ImageFormat.Jpeg);
+						PDF417Barcode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, ImageFormat.Jpeg);
 			   }
 			   else if (ImageVar.Equals ("1bmp") || ImageVar.Equals ("1BMP"))
 			   {
 				PDF417Barcode1.OneBitPerPixelImage = true;
 				MemoryStream ms = new MemoryStream();
-				Bitmap bm = (Bitmap) PDF417Barcode1.GetBitmapImageForBinaryStream();
+				Bitmap bm = PDF417Barcode1.GetBitmapImageForBinaryStream();
 				Response.ContentType = "image/bmp";
 				bm.Save(ms, ImageFormat.Bmp);
 				ms.WriteTo(Response.OutputStream);
@@ -342,7 +342,7 @@ namespace PDF417StreamCS
 			   {
 				PDF417Barcode1.OneBitPerPixelImage = false;
 					Response.ContentType = "image/gif";
-					((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream()).Save(Response.OutputStream, ImageFormat.Gif);
+					PDF417Barcode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, ImageFormat.Gif);
 			   }
 		}
 		else
@@ -350,7 +350,7 @@ namespace PDF417StreamCS
 		    // With neither "FORMAT" nor "I" given, the output is GIF.
 		    PDF417Barcode1.OneBitPerPixelImage = false;
 			Response.ContentType = "image/gif";
-			((System.Drawing.Image) PDF417Barcode1.GetBitmapImageForBinaryStream()).Save(Response.OutputStream, ImageFormat.Gif);
+			PDF417Barcode1.GetBitmapImageForBinaryStream().Save(Response.OutputStream, ImageFormat.Gif);
 		}
 		}
    
