@@ -411,11 +411,11 @@ namespace AztecStreamCS
 				{
 					AztecBarcode1.OneBitPerPixelImage = true;
 					MemoryStream m = new MemoryStream ();
-					Bitmap linearBitmap = AztecBarcode1.GetBitmapImageForBinaryStream ();
+					Bitmap bitmap = AztecBarcode1.GetBitmapImageForBinaryStream ();
 					this.Response.ContentType = "image/bmp";
-					linearBitmap.Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
+					bitmap.Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
 					m.WriteTo (this.Response.OutputStream);
-					linearBitmap.Dispose ();
+					bitmap.Dispose ();
 					m.Dispose ();
 				}
 				else
@@ -450,11 +450,11 @@ namespace AztecStreamCS
 				{
 					AztecBarcode1.OneBitPerPixelImage = true;
 					MemoryStream m = new MemoryStream ();
-					Bitmap linearBitmap = AztecBarcode1.GetBitmapImageForBinaryStream ();
+					Bitmap bitmap = AztecBarcode1.GetBitmapImageForBinaryStream ();
 					this.Response.ContentType = "image/bmp";
-					linearBitmap.Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
+					bitmap.Save (m, System.Drawing.Imaging.ImageFormat.Bmp);
 					m.WriteTo (this.Response.OutputStream);
-					linearBitmap.Dispose ();
+					bitmap.Dispose ();
 					m.Dispose ();
 				}
 				else
